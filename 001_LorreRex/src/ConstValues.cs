@@ -1,3 +1,4 @@
+using System.Configuration;
 using System.Linq;
 
 namespace LorreRex
@@ -59,13 +60,14 @@ namespace LorreRex
 
     /// <summary>
     /// Sandbox URLs are chosen when debug mode is on; the CorpPass pair has its own endpoints.
+    /// An appSettings key of the property's name replaces its address.
     /// </summary>
     public static class IRASURL
     {
-        public static string APIURL_SANDBOX { get { return "https://apisandbox.iras.gov.sg/iras/sb/AISubmission/submit"; } }
-        public static string APIURL { get { return "https://apiservices.iras.gov.sg/iras/prod/AISubmission/submit"; } }
-        public static string COPRPASSAPIURL_SANDBOX { get { return "https://apisandbox.iras.gov.sg/iras/sb/EmpIncomeRecords/Submit"; } }
-        public static string CORPPASSAPIURL { get { return "https://apiservices.iras.gov.sg/iras/prod/EmpIncomeRecords/Submit"; } }
+        public static string APIURL_SANDBOX { get { return ConfigurationManager.AppSettings["APIURL_SANDBOX"] ?? "https://apisandbox.iras.gov.sg/iras/sb/AISubmission/submit"; } }
+        public static string APIURL { get { return ConfigurationManager.AppSettings["APIURL"] ?? "https://apiservices.iras.gov.sg/iras/prod/AISubmission/submit"; } }
+        public static string COPRPASSAPIURL_SANDBOX { get { return ConfigurationManager.AppSettings["COPRPASSAPIURL_SANDBOX"] ?? "https://apisandbox.iras.gov.sg/iras/sb/EmpIncomeRecords/Submit"; } }
+        public static string CORPPASSAPIURL { get { return ConfigurationManager.AppSettings["CORPPASSAPIURL"] ?? "https://apiservices.iras.gov.sg/iras/prod/EmpIncomeRecords/Submit"; } }
     }
 
     public static class JSONKeyValue
