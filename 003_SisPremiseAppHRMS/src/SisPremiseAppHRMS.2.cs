@@ -9,9 +9,7 @@ namespace SisPremiseAppHRMS
     using System.Security.Cryptography;
     using System.Net.Mail;
     using System.Net.Mime;
-    using SisPremise;
-    using UBS.Common.MiscClientLayer;
-    using SisPremiseAppHRMS.Core;
+    using global::SisPremiseAppHRMS.Core;
 
     /// <summary>
     /// Row shape for an employee search result. Each VfpIndexedColumnTableField number gives the

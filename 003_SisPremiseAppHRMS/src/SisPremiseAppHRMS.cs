@@ -5,7 +5,6 @@ using System.IO;
 using System.Windows.Forms;
 using System.Reflection;
 using UBS.SIS.Premise;
-using UBS.Diagnostics;
 using UBS.Phoenix.License;
 using SisPremiseAppHRMS.Core;
 
@@ -138,7 +137,7 @@ namespace SisPremiseAppHRMS
         }
 
         [SisPremiseCallable]
-        public List<PremiseApp.CompanyInfo> GetActiveCompanyList(string username, string password)
+        public List<CompanyInfo> GetActiveCompanyList(string username, string password)
         {
             var result = CallVfpMethod<GetCompanyListResult>("GetCompanyList");
             return result.CompanyList;

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using UBS.SIS.Premise;
 using System.Runtime.InteropServices;
-using UBS.Phoenix.License.LicensePlus;
-using UBS.Phoenix.License.LicensePlus.Services;
 
 namespace SisPremiseAppHRMS.Core
 {
@@ -24,7 +22,15 @@ namespace SisPremiseAppHRMS.Core
         {
             // VfpComType is read from the base constructor, so an override must not depend on
             // fields set in the derived constructor, which have not run yet.
-            _vfpType = Type.GetTypeFromProgID(VfpComType);
+            try
+            {
+                _vfpType = Type.GetTypeFromProgID(VfpComType);
+            }
+            catch (NotImplementedException)
+            {
+                // Mono has no COM: the ProgID names a managed class in the assembly before its dot.
+                _vfpType = Type.GetType(VfpComType + ", " + VfpComType.Split('.')[0]);
+            }
         }
 
         protected abstract string VfpComType { get;}
@@ -99,7 +105,9 @@ namespace SisPremiseAppHRMS.Core
             {
                 // Clearing the field after release makes Close repeatable and makes later calls
                 // fail with -1001.
-                Marshal.ReleaseComObject(_vfp);
+                // A managed automation object (Mono has no COM) is not released through COM.
+                if (Marshal.IsComObject(_vfp))
+                    Marshal.ReleaseComObject(_vfp);
                 _vfp = null;
             }
         }

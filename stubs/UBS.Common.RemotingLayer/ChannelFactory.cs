@@ -1,0 +1,24 @@
+// STAND-IN for the remoting client layer: a .NET Remoting proxy for a tcp:// address.
+using System;
+using System.Runtime.Remoting.Channels;
+using System.Runtime.Remoting.Channels.Tcp;
+
+namespace UBS.Common.RemotingLayer
+{
+    public static class ChannelFactory
+    {
+        static readonly object _lock = new object();
+        static bool _registered;
+
+        public static T CreateChannel<T>(string url)
+        {
+            lock (_lock)
+            {
+                if (!_registered && ChannelServices.GetChannel("tcp") == null)
+                    ChannelServices.RegisterChannel(new TcpChannel(), false);
+                _registered = true;
+            }
+            return (T)Activator.GetObject(typeof(T), url);
+        }
+    }
+}
