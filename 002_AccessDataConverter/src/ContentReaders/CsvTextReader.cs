@@ -234,13 +234,14 @@ namespace AccessDataConverter.ContentReaders
 
 				if (_buffer[_index] == '\n')
 				{
-					_index += 1;
+					ReadChar();
 					return true;
 				}
 
 				if ((_index + 1 < _length) && _buffer[_index] == '\r' && _buffer[_index + 1] == '\n')
 				{
-					_index += 2;
+					ReadChar();
+					ReadChar();
 					return true;
 				}
 
