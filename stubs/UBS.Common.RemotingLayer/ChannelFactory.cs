@@ -8,15 +8,13 @@ namespace UBS.Common.RemotingLayer
     public static class ChannelFactory
     {
         static readonly object _lock = new object();
-        static bool _registered;
 
         public static T CreateChannel<T>(string url)
         {
             lock (_lock)
             {
-                if (!_registered && ChannelServices.GetChannel("tcp") == null)
+                if (ChannelServices.GetChannel("tcp") == null)
                     ChannelServices.RegisterChannel(new TcpChannel(), false);
-                _registered = true;
             }
             return (T)Activator.GetObject(typeof(T), url);
         }
